@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour, since Start and Update are empty.
+/// </summary>
+public class T_Bullet_Destroy : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+
+
+}//class

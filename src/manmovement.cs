@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no behaviour; attaching it changes nothing.
+/// </summary>
+public class manmovement : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+
+	void movingcar()
+	{
+		
+
+	}
+}
