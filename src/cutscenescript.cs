@@ -145,7 +145,6 @@ public class cutscenescript : MonoBehaviour
         }
 
 
-        PlayerPrefs.SetInt("levelNo", 4);
         levelNo = PlayerPrefs.GetInt("levelNo", 1);
 
         // Level's children are ordered by level, so level N uses child N-1 (level 3 reads child

@@ -73,10 +73,10 @@ public class policehealth : MonoBehaviour {
 				gameObject.SetActive (false);
 				gameObject.GetComponent <bl_MiniMapItem>().DestroyItem (true);
 				
-					// StartCoroutine fails on an inactive object, so this success call comes after
-					// SetActive(false).
+					// StartCoroutine fails on this object, inactive by now, so the success call runs
+					// on the CutsceneManager's cutscenescript.
 					if (CutsceneManager.GetComponent <cutscenescript> ().killCount == CutsceneManager.GetComponent <cutscenescript> ().NoEnemies) {
-						StartCoroutine (CallLEvelSuccess ());
+						CutsceneManager.GetComponent <cutscenescript> ().StartCoroutine (CallLEvelSuccess ());
 					}
 					// Level 1 drops the bag after the first kill; level 8 starts the ammo car on
 					// the third; level 5 opens the end point on the second.
