@@ -94,22 +94,19 @@ namespace UnityEngine
 			frameCount++;
 			Time.deltaTime = frameLength * Time.timeScale;
 			now += Time.deltaTime;
-			foreach (Behaviour b in Live())
+			foreach (Component c in Live())
 			{
-				if (b is MonoBehaviour && b.awoken && !b.started && Alive(b))
+				if (c is MonoBehaviour m && m.awoken && !m.started && Alive(m))
 				{
-					b.started = true;
-					Call(b, "Start");
+					m.started = true;
+					Call(m, "Start");
 				}
 			}
-			foreach (Behaviour b in Live())
+			foreach (Component c in Live())
 			{
-				if (!Alive(b)) continue;
-				if (b is MonoBehaviour) { if (b.started) Call(b, "Update"); }
-				else b.Tick(Time.deltaTime);
+				if (c is MonoBehaviour m) { if (m.started && Alive(m)) Call(m, "Update"); }
+				else if (Alive(c)) c.Tick(Time.deltaTime);
 			}
-			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy) go.GetComponent<Rigidbody>()?.Tick(Time.deltaTime);
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && c.frame < frameCount && now >= c.resumeAt) Step(c);
 			coroutines.RemoveAll(c => c.done);
@@ -124,17 +121,15 @@ namespace UnityEngine
 			}
 		}
 
-		static List<Behaviour> Live()
+		static List<Component> Live()
 		{
-			List<Behaviour> live = new List<Behaviour>();
+			List<Component> live = new List<Component>();
 			foreach (GameObject go in objects.ToArray())
-				if (go.activeInHierarchy)
-					foreach (Component c in go.components)
-						if (c is Behaviour b) live.Add(b);
+				if (go.activeInHierarchy) live.AddRange(go.components);
 			return live;
 		}
 
-		static bool Alive(Behaviour b) => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy;
+		static bool Alive(Component c) => !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled);
 
 		internal static void Attach(GameObject go, Component c)
 		{

@@ -40,8 +40,6 @@ namespace UnityEngine
 			float length = d.magnitude;
 			return length <= maxDistanceDelta || length == 0 ? target : current + d / length * maxDistanceDelta;
 		}
-
-		public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
 	}
 
 	public struct Vector4

@@ -25,8 +25,6 @@ namespace UnityEngine
 
 		public override int GetHashCode() => base.GetHashCode();
 
-		public override string ToString() => name;
-
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) => Engine.Destroy(obj);
 

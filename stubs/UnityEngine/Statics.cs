@@ -13,9 +13,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 
 		public static float timeScale { get; set; } = 1;
-
-		/// <summary>Scaled game time since the host's reset.</summary>
-		public static float time => (float)Engine.now;
 	}
 
 	/// <summary>Kept in PlayerPrefs.txt in the working folder, so a later start sees what an earlier one saved.</summary>
