@@ -113,6 +113,7 @@ namespace UnityEngine
 			foreach (Object o in doomed.ToArray())
 				Remove(o);
 			doomed.Clear();
+			StopInactive();
 			if (levelRequested >= 0)
 			{
 				int level = levelRequested;
@@ -246,7 +247,6 @@ namespace UnityEngine
 				if (c.awoken) Call(c, "OnDestroy");
 			}
 			obj.destroyed = true;
-			StopInactive();
 		}
 
 		static void Clear()
