@@ -39,8 +39,8 @@ public class policehealth : MonoBehaviour {
 		// Fill is hp/maxhp, e.g. 70/100 gives 0.7.
 		PoliceHealthIm.GetComponent <Image>().fillAmount = (float)hp/(float)maxhp;
 		audiosource = GetComponent <AudioSource> ();
-		// SFX defaults to 1, which mutes this object's audio; 2 turns it on.
-		SFX = PlayerPrefs.GetInt ("SFX", 1);
+		// SFX defaults to 2, which turns this object's audio on; 1 mutes it.
+		SFX = PlayerPrefs.GetInt ("SFX", 2);
 		if (SFX == 1) {
 			gameObject.GetComponent <AudioSource>().enabled = false;
 		} else if (SFX == 2) {
@@ -59,8 +59,7 @@ public class policehealth : MonoBehaviour {
 			hp -= hamount;
 			PoliceHealthIm.GetComponent <Image>().fillAmount = ((float)hp / (float)maxhp);
 
-			// No dead check here, so hits landing after death repeat the kill count.
-			if (hp <= 0) {
+			if (hp <= 0 && !isDead) {
 				isDead = true;
 				gameObject.GetComponent <CapsuleCollider> ().enabled = false;
 				gameObject.GetComponent <NavMeshAgent> ().Stop ();

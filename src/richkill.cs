@@ -17,7 +17,7 @@ public class richkill : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		audiosource = GetComponent <AudioSource> ();
-		SFX = PlayerPrefs.GetInt ("SFX", 1);
+		SFX = PlayerPrefs.GetInt ("SFX", 2);
 		if (SFX == 1) {
 			gameObject.GetComponent <AudioSource>().enabled = false;
 		} else if (SFX == 2) {

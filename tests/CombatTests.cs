@@ -198,7 +198,7 @@ public class CombatTests : SceneTest
 	}
 
 	[Fact]
-	public void PoliceThirdKillOnLevel8StartsTheAmmoCarAndTheLastShowsSuccess2sAfterItFalls()
+	public void PoliceThirdKillOnLevel8CountsOnceStartsTheAmmoCarAndTheLastShowsSuccess2sAfterItFalls()
 	{
 		var (p, car) = Level(8, () => (Police(), Path(Go("Ammocar", true, null, typeof(AudioSource), typeof(splineMove)))));
 		p.Ammocar = car.gameObject;
@@ -208,6 +208,7 @@ public class CombatTests : SceneTest
 		Engine.Frame();
 		p.StartCoroutine(p.PoliceDamage(100));
 		Assert.Equal(0, p.PoliceHealthIm.fillAmount);
+		p.StartCoroutine(p.PoliceDamage(100));
 		Assert.Equal(3, manager.killCount);
 		Engine.Run(3.6f);
 		Assert.False(p.gameObject.activeSelf);

@@ -109,6 +109,7 @@ public class WorldTests : SceneTest
 		rich.RichPerson = Go("Rich", true, null, typeof(CapsuleCollider), typeof(Animator), typeof(bl_MiniMapItem));
 		rich.Lvl2MainChar = plant.MainChar = Go("Player", true, null, typeof(Animator));
 		rich.Dollar = Go("Dollar", false, null, typeof(bl_MiniMapItem));
+		rich.killRich = new AudioClip();
 		var park = C<parkingscript>("Parking", typeof(MeshRenderer), typeof(bl_MiniMapItem));
 		Collider car = Hit("Vehicle", typeof(Rigidbody));
 		park.car = car.gameObject;
@@ -122,6 +123,7 @@ public class WorldTests : SceneTest
 		Engine.Frame();
 		Enter("MainChar", plant);
 		rich.Killed();
+		Assert.Same(rich.killRich, rich.GetComponent<AudioSource>().lastPlayed);
 		stay(2.9f);
 		Assert.False(plant.bomb.activeSelf);
 		stay(1);
