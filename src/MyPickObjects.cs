@@ -32,9 +32,9 @@ public class MyPickObjects : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider obj)
 	{		
-		// Only Cube, Human and Car tags arm the pick button. Leaving range clears the target
-		// again.
-		if (obj.tag == "Cube" || obj.tag == "Human" || obj.tag == "Car") {
+		// Only Cube, Human and Car tags arm the pick button, and only with empty hands. Leaving
+		// range clears the target again.
+		if (PickOption && (obj.tag == "Cube" || obj.tag == "Human" || obj.tag == "Car")) {
 			BTN.gameObject.SetActive (true);
 			CurrentBox = obj.gameObject;
 		}
@@ -42,7 +42,7 @@ public class MyPickObjects : MonoBehaviour {
 	}
 	void OnTriggerExit(Collider obj)
 	{
-		if (obj.tag == "Cube" || obj.tag == "Human" || obj.tag == "Car") {
+		if (PickOption && (obj.tag == "Cube" || obj.tag == "Human" || obj.tag == "Car")) {
 			BTN.gameObject.SetActive (false);
 			CurrentBox = null;
 		}

@@ -31,8 +31,8 @@ public class Tank_Health : MonoBehaviour
         {
             isTankDead = true;
             gameObject.GetComponent<BoxCollider>().enabled = false;
-            audiosource.PlayOneShot(explode, 0.7f);
             audiosource.Stop();
+            audiosource.PlayOneShot(explode, 0.7f);
             TankCaught.GetComponent<Tank_Follow>().TankCaught = false;
             TankBrokenEffect.SetActive(true);
             DestroyedEffect.SetActive(true);

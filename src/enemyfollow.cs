@@ -35,11 +35,10 @@ public class enemyfollow : MonoBehaviour {
             if (distance <= nav.stoppingDistance)
             {
                 Gangster.GetComponent<Animator>().SetBool("EnemyMove", false);
-                // fail is only set after the 1s delay in ending, so a new coroutine can start on
-                // each frame of that second.
+                // fail is set as ending starts, so the level fails once.
                 if (!fail)
                 {
-                    
+                    fail = true;
                     StartCoroutine(ending());
                 }
                 
@@ -56,7 +55,6 @@ public class enemyfollow : MonoBehaviour {
         
         yield return new WaitForSeconds(1);
         UnSuccesfullImage.GetComponent<LUnsuccesfulScript>().LevelFail();
-        fail = true;
     }
     void OnTriggerEnter(Collider obj)
 	{

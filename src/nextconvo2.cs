@@ -6,12 +6,13 @@ public class nextconvo2 : MonoBehaviour {
 	public GameObject textobj;
 	public string[] Convo;
 	/// <summary>
-	/// Static, so the line position is shared across instances and survives scene reloads.
+	/// Static, so the line position is shared across instances; Start sets it back to the first
+	/// line when the scene loads again.
 	/// </summary>
 	static int tem = 0;
 	// Use this for initialization
 	void Start () {
-	
+		tem = 0;
 	}
 	
 	// Update is called once per frame

@@ -18,8 +18,9 @@ public class parkingscript : MonoBehaviour {
 
 	IEnumerator OnTriggerStay(Collider obj)
 	{
-		// Time in the zone adds up from any collider and is never reset on exit.
-		timeStay += Time.deltaTime;
+		// Time in the zone adds up from vehicles only and is never reset on exit.
+		if (obj.CompareTag ("Vehicle"))
+			timeStay += Time.deltaTime;
 		fill = 0.002f;
 
 		if (timeStay > 4 && obj.CompareTag ("Vehicle"))

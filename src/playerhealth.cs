@@ -33,6 +33,7 @@ public class playerhealth : MonoBehaviour
 	public AudioClip hitsound;
 	public int SFX;
 	bool canshow = true;
+	int punches;
 
 	void Start ()
 	{
@@ -89,7 +90,11 @@ public class playerhealth : MonoBehaviour
 
 	public IEnumerator waiting1()
 	{
+		int punch = punches;
 		yield return new WaitForSeconds (2);
+		// A later punch keeps the hands open for its own two seconds.
+		if (punch != punches)
+			yield break;
 		foreach(GameObject PHand in PHands)
 		{
 			PHand.GetComponent <CapsuleCollider>().enabled = false;
@@ -106,6 +111,7 @@ public class playerhealth : MonoBehaviour
 		{
 			PHand.GetComponent <CapsuleCollider>().enabled = true;
 		}
+		punches++;
 		StartCoroutine (waiting1());
 	}
 		

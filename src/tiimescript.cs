@@ -18,9 +18,10 @@ public class tiimescript : MonoBehaviour {
 	// Update is called once per frame
 	void Update ()
 	{
-		// Clamps to 0 so the shown text stops updating once time runs out.
+		// Clamps to 0 and shows it, so the text holds at 0 once time runs out.
 		if (timeleft <= 0){
 			timeleft = 0;
+			text.text =""+ timeleft;
 		}
 		else
 		{

@@ -117,6 +117,7 @@ public class CombatTests : SceneTest
 		h.CutsceneManager = manager.gameObject;
 		h.SuccesfulImage = success;
 		h.TankCaught = t;
+		h.explode = new AudioClip();
 		Tank_Follow f = t.GetComponent<Tank_Follow>();
 		f.Tank = t;
 		f.Player = player.gameObject;
@@ -296,6 +297,9 @@ public class CombatTests : SceneTest
 		Assert.False(fail.activeSelf);
 		Engine.Run(1);
 		Assert.True(fail.activeSelf && Ads() == 1);
+		fail.SetActive(false);
+		Engine.Run(1);
+		Assert.False(fail.activeSelf);
 	}
 
 	[Fact]
@@ -317,6 +321,7 @@ public class CombatTests : SceneTest
 			Assert.Equal(i >= 7, t.DestroyedEffect.activeSelf);
 		}
 		Assert.Equal(1, manager.killCount);
+		Assert.Same(t.explode, t.GetComponent<AudioSource>().lastPlayed);
 		Engine.Run(2.6f);
 		Assert.True(t == null && success.activeSelf);
 	}

@@ -261,6 +261,7 @@ public class StoryTests : SceneTest
 			n.textobj = Text(n.gameObject);
 			Wire(n, false);
 		});
+		Engine.Frame();
 		for (int i = 0; i < 4; i++)
 		{
 			n.OkPressed2();

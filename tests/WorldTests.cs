@@ -48,6 +48,10 @@ public class WorldTests : SceneTest
 		Assert.True(pick.BTN.gameObject.activeSelf);
 		pick.PickObjectsWithClick();
 		Assert.True(man.transform.parent.name == "mixamorig:Hips" && man.GetComponent<Animator>().GetBool("Pick") && pick.Level2Endpoint.activeSelf && !pick.Level9endpoint.activeSelf && !pick.arrow.activeSelf);
+		Collider box = Hit("Cube");
+		pick.gameObject.SendMessage("OnTriggerEnter", box);
+		pick.gameObject.SendMessage("OnTriggerExit", box);
+		Assert.True(pick.CurrentBox == man.gameObject && pick.BTN.gameObject.activeSelf);
 		pick.ObjectsNull();
 		Assert.False(pick.CurrentBox || pick.BTN.gameObject.activeSelf);
 	}

@@ -51,7 +51,8 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Plays nothing; keeps the last clip it was asked to play while enabled.</summary>
+	/// <summary>Plays nothing; keeps the last clip it was asked to play while enabled, until Stop cuts
+	/// it, as the engine's Stop cuts one-shots too.</summary>
 	public class AudioSource : Behaviour
 	{
 		public AudioClip lastPlayed;
@@ -61,7 +62,7 @@ namespace UnityEngine
 			if (enabled) lastPlayed = clip;
 		}
 
-		public void Stop() { }
+		public void Stop() { lastPlayed = null; }
 	}
 
 	public class AudioClip : Object { }
