@@ -12,14 +12,14 @@ public class NextConvo : MonoBehaviour {
 	public GameObject textobj;
 	public string[] Convo;
 	/// <summary>
-	/// Counters: temp serves scenes 1 and 11, tem scene 2, tem1 scene 3, tem3 scene 4. Scenes 5, 6
-	/// and 7 share tem4.
+	/// Line counters: level1Line serves scenes 1 and 11, and sceneNLine scene N. Scenes 5, 6 and 7
+	/// share successLine.
 	/// </summary>
-	int temp;
-	int tem;
-	int tem1;
-	int tem3;
-	int tem4;
+	int level1Line;
+	int scene2Line;
+	int scene3Line;
+	int scene4Line;
+	int successLine;
 	int tem5;
 	public GameObject fadepain;
 	public GameObject Brieftextbar;
@@ -77,9 +77,9 @@ public class NextConvo : MonoBehaviour {
 		case 1://level 1 talking scene
 			{
 
-				// Presses one to three show Convo[0..2] and the fourth closes the scene. temp is
-				// reset here, which also restarts scene 11 from its first line.
-				if (temp == 3) {
+				// Presses one to three show Convo[0..2] and the fourth closes the scene. level1Line
+				// is reset here, which also restarts scene 11 from its first line.
+				if (level1Line == 3) {
 					yield return new WaitForSeconds (0.0f);
 					scenetext.SetActive (false);
 					this.gameObject.SetActive (false);
@@ -101,13 +101,13 @@ public class NextConvo : MonoBehaviour {
 					LeftAnBg.GetComponent<Image> ().enabled = true;
 					Healthbar.SetActive (true);
 					power.SetActive (true);
-					temp = 0;
+					level1Line = 0;
 				} else {
 				
 					// The line at the current index is written before the counter advances, so the
 					// first press shows Convo[0].
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [temp],0.01f));
-				temp = temp + 1;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [level1Line],0.01f));
+				level1Line = level1Line + 1;
 
 
 				}
@@ -117,13 +117,13 @@ public class NextConvo : MonoBehaviour {
 				{
 				// Scene 11 has a single line. The second press hides it and plays the success
 				// screen one second later.
-				if (temp == 1) {		
+				if (level1Line == 1) {		
 					scenetext.SetActive (false);
 					StartCoroutine (CallLevelSuccess ());
 				} else {
 
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [temp],0.01f));
-					temp = temp + 1;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [level1Line],0.01f));
+					level1Line = level1Line + 1;
 
 
 				}
@@ -135,7 +135,7 @@ public class NextConvo : MonoBehaviour {
 		case 2://lvl 2 Boss
 				{
 
-				if (tem == 6) {
+				if (scene2Line == 6) {
 					yield return new WaitForSeconds (0.0f);
 					scenetext.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = false;
@@ -168,8 +168,8 @@ public class NextConvo : MonoBehaviour {
 					// time it is shown. No yield follows, so this line still runs.
 					this.gameObject.GetComponent<Image> ().enabled = true;
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem],0.01f));
-					tem++;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [scene2Line],0.01f));
+					scene2Line++;
 
 				}
 						
@@ -180,7 +180,7 @@ public class NextConvo : MonoBehaviour {
 		case 3://lvl 5 boss talk scene
 				{
 
-				if (tem1 == 3) {
+				if (scene3Line == 3) {
 					scenetext.SetActive (false);
 					this.gameObject.SetActive (false);
 					this.gameObject.transform.FindChild ("Spinner").GetComponent<Image> ().enabled = false;
@@ -206,8 +206,8 @@ public class NextConvo : MonoBehaviour {
 				
 				
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem1],0.01f));
-					tem1++;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [scene3Line],0.01f));
+					scene3Line++;
 
 				}
 				break;
@@ -215,7 +215,7 @@ public class NextConvo : MonoBehaviour {
 		case 4://lvl 6 boss scene
 				{
 
-				if (tem3 == 4) {
+				if (scene4Line == 4) {
 					scenetext.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = false;
 					this.gameObject.transform.FindChild ("Spinner").GetComponent<Image> ().enabled = false;
@@ -246,8 +246,8 @@ public class NextConvo : MonoBehaviour {
 					this.gameObject.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = true;
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem3],0.01f));
-					tem3++;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [scene4Line],0.01f));
+					scene4Line++;
 
 				}
 				break;
@@ -256,7 +256,7 @@ public class NextConvo : MonoBehaviour {
 		case 5://level 7 Success
 				{
 
-				if (tem4 == 3) {
+				if (successLine == 3) {
 					scenetext.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = false;
 					Pickbutton.SetActive (false);
@@ -264,8 +264,8 @@ public class NextConvo : MonoBehaviour {
 					StartCoroutine (CallLevelSuccess ());
 					this.gameObject.GetComponent<Image> ().enabled = true;
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem4],0.01f));
-					tem4 = tem4 + 1;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [successLine],0.01f));
+					successLine = successLine + 1;
 
 				}
 				break;
@@ -274,7 +274,7 @@ public class NextConvo : MonoBehaviour {
 				{
 
 				// Scenes 6 and 7 close after two lines and call success with no delay.
-				if (tem4 == 2) {
+				if (successLine == 2) {
 					scenetext.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = false;
 					Pickbutton.SetActive (false);
@@ -283,8 +283,8 @@ public class NextConvo : MonoBehaviour {
 					this.gameObject.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = true;
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem4],0.01f));
-					tem4 = tem4 + 1;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [successLine],0.01f));
+					successLine = successLine + 1;
 
 				}
 				break;
@@ -292,7 +292,7 @@ public class NextConvo : MonoBehaviour {
 		case 7://level 9  Success
 				{
 
-				if (tem4 == 2) {
+				if (successLine == 2) {
 					scenetext.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = false;
 					Pickbutton.SetActive (false);
@@ -301,8 +301,8 @@ public class NextConvo : MonoBehaviour {
 					this.gameObject.SetActive (false);
 					this.gameObject.GetComponent<Image> ().enabled = true;
 				} else {				
-					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem4],0.01f));
-					tem4 = tem4 + 1;
+					StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [successLine],0.01f));
+					successLine = successLine + 1;
 
 				}
 				break;

@@ -12,7 +12,7 @@ public class briefconvo : MonoBehaviour {
 	public GameObject textobj;
 	public string[] Convo;
 	public int BriefNo;
-	int temp;
+	int line;
 	public GameObject Brieftextbar;
 
 	public GameObject CrouchB, SprintB, JumpB, Healthbar,MiniMap,punchB,pause,power;
@@ -30,7 +30,7 @@ public class briefconvo : MonoBehaviour {
 
 	public IEnumerator OkPress()
 	{
-		if (temp == Convo.Length) {
+		if (line == Convo.Length) {
 			yield return new WaitForSeconds (0.0f);
 			Brieftextbar.SetActive (false);
 			this.gameObject.SetActive (false);
@@ -59,8 +59,8 @@ public class briefconvo : MonoBehaviour {
 		} else {
 			// The line at the current index is written before the counter advances, so the first
 			// press shows Convo[0].
-			StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [temp],0.01f));
-			temp = temp + 1;
+			StartCoroutine( textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [line],0.01f));
+			line = line + 1;
 		}
 		// Every press, including the closing one, leaves the button non-interactable.
 		this.gameObject.GetComponent<Button> ().interactable = false;

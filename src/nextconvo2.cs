@@ -9,10 +9,10 @@ public class nextconvo2 : MonoBehaviour {
 	/// Static, so the line position is shared across instances; Start sets it back to the first
 	/// line when the scene loads again.
 	/// </summary>
-	static int tem = 0;
+	static int line = 0;
 	// Use this for initialization
 	void Start () {
-		tem = 0;
+		line = 0;
 	}
 	
 	// Update is called once per frame
@@ -24,10 +24,10 @@ public class nextconvo2 : MonoBehaviour {
 public void OkPressed2(){
 		print ("In cutscnene3");
 		// After three lines nothing more is written, but the button is still disabled.
-		if (tem == 3) {
+		if (line == 3) {
 		} else {
-			StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [tem], 0.04f));
-			tem++;
+			StartCoroutine (textobj.GetComponent<WriteMyText> ().writetheText (textobj.GetComponent<Text> (), Convo [line], 0.04f));
+			line++;
 		}
 		gameObject.GetComponent<Button> ().interactable = false;
 	}

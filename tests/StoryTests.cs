@@ -253,7 +253,6 @@ public class StoryTests : SceneTest
 	[Fact]
 	public void CutSceneWritesItsThreeLinesThenNoMore()
 	{
-		typeof(nextconvo2).GetField("tem", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
 		nextconvo2 n = null;
 		Engine.Load(() =>
 		{
