@@ -20,13 +20,13 @@ public class EnemHealth : MonoBehaviour {
 	{
 		anim = GetComponent <Animator> ();
 		// Fill is hp/maxhp, e.g. 80/100 gives 0.8.
-		EnemyHealthIm.GetComponent <Image>().fillAmount = (float)hp/(float)maxhp;
+		EnemyHealthIm.GetComponent <Image>().fillAmount = (float)hp/maxhp;
 	}
 
 	public IEnumerator EnemyDamage(int hamount)
 	{
 		hp -= hamount;
-		EnemyHealthIm.GetComponent <Image>().fillAmount = ((float)hp / (float)maxhp);
+		EnemyHealthIm.GetComponent <Image>().fillAmount = ((float)hp / maxhp);
 
 		// isDead keeps hits landing during the death animation from counting a second kill.
 		if (hp <= 0 && !isDead) {

@@ -58,9 +58,9 @@ public class gansgtertalk : MonoBehaviour {
 			LeftAnBg.GetComponent<UnityEngine.UI.Image>().enabled = false;
 			Mmap.GetComponent<Canvas>().enabled = false;
 			// Halo is reached by name and reflection, so this object must have a Halo component or
-			// bb is null and the call throws.
-			var bb = GetComponent("Halo");
-			bb.GetType().GetProperty("enabled").SetValue(bb, false, null);
+			// halo is null and the call throws.
+			var halo = GetComponent("Halo");
+			halo.GetType().GetProperty("enabled").SetValue(halo, false, null);
 			CutSceneText.SetActive(true);
 
 			OkButton.GetComponent<UnityEngine.UI.Image>().enabled = true;

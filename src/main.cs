@@ -194,9 +194,9 @@ public class main : MonoBehaviour {
 	/// <summary>
 	/// The exit buttons pass "popup", "Yes" or "No"; any other string is ignored.
 	/// </summary>
-	public void AppExitClicked(string senderPAram)
+	public void AppExitClicked(string senderParam)
 	{
-		switch (senderPAram)
+		switch (senderParam)
 		{
 			case "popup":
 				appExitPopUp.SetActive(true);

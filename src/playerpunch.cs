@@ -36,8 +36,7 @@ public class playerpunch : MonoBehaviour {
 
 		if (obj.tag == "Tank") 
 		{
-			GameObject objHealt = obj.gameObject;
-			objHealt.GetComponent<Tank_Health> ().StartCoroutine(objHealt.GetComponent<Tank_Health> ().TankDamage (18));
+			obj.GetComponent<Tank_Health> ().StartCoroutine(obj.GetComponent<Tank_Health> ().TankDamage (18));
 
 		}
 	}

@@ -37,7 +37,7 @@ public class policehealth : MonoBehaviour {
 		levelNo = PlayerPrefs.GetInt ("levelNo", 1);
 		anim = GetComponent < Animator> ();
 		// Fill is hp/maxhp, e.g. 70/100 gives 0.7.
-		PoliceHealthIm.GetComponent <Image>().fillAmount = (float)hp/(float)maxhp;
+		PoliceHealthIm.GetComponent <Image>().fillAmount = (float)hp/maxhp;
 		audiosource = GetComponent <AudioSource> ();
 		// SFX defaults to 2, which turns this object's audio on; 1 mutes it.
 		SFX = PlayerPrefs.GetInt ("SFX", 2);
@@ -57,7 +57,7 @@ public class policehealth : MonoBehaviour {
 	public IEnumerator PoliceDamage(int hamount)
 	{
 			hp -= hamount;
-			PoliceHealthIm.GetComponent <Image>().fillAmount = ((float)hp / (float)maxhp);
+			PoliceHealthIm.GetComponent <Image>().fillAmount = ((float)hp / maxhp);
 
 			if (hp <= 0 && !isDead) {
 				isDead = true;

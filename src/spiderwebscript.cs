@@ -43,8 +43,7 @@ public class spiderwebscript : MonoBehaviour {
 		if (obj.tag == "Tank") 
 		{
 			Destroy (gameObject);
-			GameObject objHealt = obj.gameObject;
-			objHealt.GetComponent<Tank_Health> ().StartCoroutine(objHealt.GetComponent<Tank_Health> ().TankDamage (18));
+			obj.GetComponent<Tank_Health> ().StartCoroutine(obj.GetComponent<Tank_Health> ().TankDamage (18));
 		}
 	}
 }
